@@ -1,0 +1,258 @@
+using UnityEngine;
+using System.Collections;
+
+public class MsgSend : MonoBehaviour 
+{
+	public static bool IsNetErr=false;
+	private static MsgSend instance=null;
+
+	//数据请求
+	public static MsgSend Instance 
+	{
+		get {
+			
+			if(instance==null)
+			{
+				instance=ViewGlobal.Logic.GetComponent<MsgSend>();
+			}
+			
+			return instance;
+		}
+	}
+	
+	private CallBack curCallBack;
+	private WWWForm curForm;
+	private string curUrl;
+
+
+	public delegate void CallBack(Hashtable table);
+
+	//send data (call back)
+	public void Send(string url, WWWForm form, CallBack callBack) 
+	{
+		curCallBack=callBack;
+		curForm=form;
+		curUrl=url;
+		StartCoroutine(IESend());
+	}
+
+	//send data
+	public void Send(string url, WWWForm form) 
+	{
+		StartCoroutine(IESimpleSend(url,form));
+	}
+	
+	
+	//simple Ienumerator without call back
+	IEnumerator IESimpleSend( string url, WWWForm form) 
+	{
+		WWW respond = new WWW(url, form);
+		yield return respond;
+		if(respond.error!=null)
+		{
+			IsNetErr=true;
+			Debug.Log ("Err:"+respond.error);
+			
+		}else
+		{
+			Debug.Log (respond.text.Trim());
+		}
+		respond.Dispose();
+	}
+
+
+	//IEnumerator send 
+	IEnumerator  IESend() 
+	{
+		//离线生成ID
+		if(HTTPSend.IsLogin==false&&PlayerInfo.ID=="-1"&&PlayerInfo.newPlay==1)
+		{
+			Debug.Log ("进入生成离线ID");
+			ViewMsg.NetBoxEnable(true);
+			WWW PlayerID = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+			yield return PlayerID;
+			ViewMsg.NetBoxEnable(false);
+			if(PlayerID.error==null)
+			{
+				Hashtable JsonStr=(Hashtable)NGUIJson.jsonDecode(PlayerID.text.Trim());
+				Hashtable dataBody=(Hashtable)JsonStr["data"];
+				string id=dataBody["id"].ToString();
+				
+				PlayerPrefs.SetString("ID",id);
+				Debug.Log("离线生成ID："+id);
+			}
+		}
+		
+		//本地保存大于要发出的
+		if(ES2.Exists(DataBase.dynamicPath+"DataStr.txt")&&curCallBack!=new CallBack(AndroidLogic.Instance.Result))
+		{	
+			SynchronizeAll();
+		}
+
+
+		ViewMsg.NetBoxEnable(true);
+		WWW respond= new WWW(curUrl, curForm);
+		yield return respond;
+		ViewMsg.NetBoxEnable(false);
+
+
+		if(respond.error!=null)
+		{
+			IsNetErr=true;
+
+			Debug.Log("Err:"+respond.error);
+			
+			if(IsNetErr)
+			{
+				NoConnect();
+			}else{
+				ViewMsg.NetError("保持网络通畅哦！",new EventDelegate.Callback(ReConnect));
+			}
+		}
+		else
+		{
+			IsNetErr=false;
+
+			ViewMsg.NetBoxEnable(true);
+
+			WWW ES2SaveData;
+			if(curCallBack==new CallBack(MainControl.LoginSuccess))
+			{
+				ES2SaveData=respond;
+			}else
+			{	
+				ES2SaveData=new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+			}
+			yield return ES2SaveData;
+
+			Debug.Log("同步服务器数据："+ES2SaveData.text.Trim());
+			ViewMsg.NetBoxEnable(false);
+			
+			ES2.Save(ES2SaveData.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
+			DataParse(respond.text.Trim());
+		}
+		
+		respond.Dispose();
+	}
+
+	//保持网络时的所有数据保存
+	public void SynchronizeAll()
+	{
+		//上次没有数据保存了
+		string  fulldata=ES2.Load<string>(DataBase.dynamicPath+"/DataStr.txt");
+		Hashtable Json=(Hashtable)NGUIJson.jsonDecode(fulldata);
+		Hashtable js=(Hashtable)Json["data"];
+
+		Hashtable dic=HTTPSend.BaseTable();
+		dic["girlStr"]=js["girlStr"];
+		dic["plotStr"]=js["plotStr"];
+		dic["achvStr"]=js["achvStr"];
+		dic ["charm"] = js ["charm"];
+		dic ["gold"] = js ["gold"];
+		dic ["isSign"] = js ["isSign"];
+
+		WWWForm Form=HTTPSend.DataForm(dic);
+		Debug.Log("上传服务器："+NGUIJson.jsonEncode(dic));
+
+		Instance.Send("http://203.0.113.10/Game/DataSaveAll/",HTTPSend.DataForm(dic));
+
+	}
+
+	private void DataParse(string dataStr)
+	{
+		Debug.Log("respond:"+dataStr);
+		
+		Hashtable JsonStr=(Hashtable)NGUIJson.jsonDecode(dataStr);
+		string status=JsonStr["status"].ToString();
+		string message=JsonStr["message"].ToString ();
+		if(status.Equals("error"))
+		{
+			ViewMsg.SimpleOpen(message);
+		}else
+		{
+			Hashtable dataBody=(Hashtable)JsonStr["data"];
+
+			//Back to function
+			if(curCallBack!=null) curCallBack(dataBody); 
+		}
+	}
+
+	public void ReConnect()
+	{
+		StartCoroutine(IESend());
+	}
+
+	public void NoConnect()
+	{
+		Debug.Log ("not connect");
+		if(IsNetErr==false)
+		{
+			IsNetErr=true;
+		}
+
+		//没有得到服务器数据加载本地数据
+		if(HTTPSend.IsLogin)
+		{
+			//第一次离线登陆
+			if(HTTPSend.NewPlayer)
+			{
+				TextAsset Newfiles = Resources.Load<TextAsset>("GameFiles/DataStr");
+				ES2.Save(Newfiles.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
+				DataParse(Newfiles.text.Trim());
+				HTTPSend.NewPlayer=false;
+				PlayerPrefs.SetString("ID","-1");
+				PlayerPrefs.SetInt("NewPlay",1);
+				Debug.Log("第一次离线登陆初始化");
+			}
+			
+			//断网有无本地数据
+			if(!ES2.Exists(DataBase.dynamicPath+"DataStr.txt"))
+			{	
+				if(PlayerInfo.ID=="-1")
+				{	//第一次离线登陆
+					TextAsset files = Resources.Load<TextAsset>("Files/DataStr");
+					ES2.Save(files.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
+					DataParse(files.text.Trim());
+				}else
+				{	//之前没有通信成功过
+					Debug.Log ("ID:"+PlayerInfo.ID);
+					ViewMsg.SaveErr();
+				}
+			}else
+			{	//除第一次离线登陆外的所有离线状态
+				string datastr=ES2.Load<string>(DataBase.dynamicPath+"/DataStr.txt");
+				DataParse(datastr);
+			}
+		}
+	}	
+
+	//从离线状态转换到在线状态
+	public void NewPlayerFastLogin()
+	{
+		ViewMsg.NetBoxEnable (true);
+		Debug.Log("离线玩过，上线服务器自动获得ID");
+		StartCoroutine(IENewPlayerFastLogin());
+		ViewMsg.NetBoxEnable (false);
+	}
+
+	IEnumerator IENewPlayerFastLogin()
+	{
+		ViewMsg.NetBoxEnable (true);
+		WWW PlayerID = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+		yield return PlayerID;
+		Debug.Log("playerID:"+PlayerID.text.Trim());
+		ViewMsg.NetBoxEnable (false);
+		if(PlayerID.error==null)
+		{
+			Hashtable PJsonStr=(Hashtable)NGUIJson.jsonDecode(PlayerID.text.Trim());
+			Hashtable PdataBody=(Hashtable)PJsonStr["data"];
+			
+			string id=PdataBody["userID"].ToString();
+			
+			PlayerInfo.SetID(id);
+			Debug.Log("id:"+PlayerInfo.ID+"    "+id);
+			
+			HTTPSend.FastLogin (new CallBack(MainControl.LoginSuccess));
+		}
+	}
+}
