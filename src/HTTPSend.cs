@@ -33,7 +33,7 @@ public static class HTTPSend
 			{
 				MsgSend.IsNetErr = true; 
 			}
-			MsgSend.Instance.Send("http://203.0.113.10/Login/UserInfo/",DataForm(table),callBack);
+			MsgSend.Instance.Send(NetConfig.USRINFO,DataForm(table),callBack);
 		}
 	}
 
@@ -41,7 +41,7 @@ public static class HTTPSend
 	{
 		Hashtable table = BaseTable();
 		table["ID"] = id;
-		MsgSend.Instance.Send("http://203.0.113.10/Login/UserInfo/",DataForm(table),callBack);
+		MsgSend.Instance.Send(NetConfig.USRINFO,DataForm(table),callBack);
 	}
 	#endregion
 
@@ -149,7 +149,7 @@ public static class HTTPSend
 			Hashtable table = BaseTable();
 			table["girlStr"] = GirlManage.Instance.GetGirlStr();
 			table["plotStr"] = PlotManage.Instance.GetPlotStr();
-			MsgSend.Instance.Send("http://203.0.113.10/Game/DataSave/",DataForm(table));
+			MsgSend.Instance.Send(NetConfig.DATASAVE,DataForm(table));
 		}
 	}
 	#endregion
@@ -403,7 +403,7 @@ public static class HTTPSend
 	#region//内购
 	public static void GetGold(MsgSend.CallBack callBack)
 	{
-		MsgSend.Instance.Send("http://203.0.113.10/Store/GetGold/",DataForm(BaseTable()),callBack);
+		MsgSend.Instance.Send(NetConfig.GETGOLD,DataForm(BaseTable()),callBack);
 	}
 
 	#endregion
@@ -413,7 +413,7 @@ public static class HTTPSend
 		Hashtable table = BaseTable();
 		table["itemID"] = itemID;
 		table["amount"] = price;
-		MsgSend.Instance.Send("http://203.0.113.10/ThirdParty/IOS/pay_callback.php",DataForm(table),callBack);
+		MsgSend.Instance.Send(NetConfig.IOSPAY,DataForm(table),callBack);
 	}
 	#endregion
 
@@ -429,7 +429,7 @@ public static class HTTPSend
 			Hashtable table = BaseTable();
 			table["itemID"] = itemID;
 			table["amount"] = price;
-			MsgSend.Instance.Send("http://203.0.113.10/ThirdParty/MiGu/pay_callback.php",DataForm(table),callBack);
+			MsgSend.Instance.Send(NetConfig.MIGUPay,DataForm(table),callBack);
 		}
 	}
 
@@ -446,7 +446,7 @@ public static class HTTPSend
 			Hashtable table = BaseTable();
 			table["itemID"] = itemID;
 			table["amount"] = price;
-			MsgSend.Instance.Send("http://203.0.113.10/ThirdParty/WO/pay_callback.php",DataForm(table),callBack);
+			MsgSend.Instance.Send(NetConfig.WOPay,DataForm(table),callBack);
 		}
 	}
 
@@ -463,7 +463,7 @@ public static class HTTPSend
 			Hashtable table = BaseTable();
 			table["itemID"] = itemID;
 			table["amount"] = price;
-			MsgSend.Instance.Send("http://203.0.113.10/ThirdParty/AiGame/pay_callback.php",DataForm(table),callBack);
+			MsgSend.Instance.Send(NetConfig.AiGamePay,DataForm(table),callBack);
 		}
 	}
 

@@ -154,7 +154,7 @@ public class MsgSend : MonoBehaviour
 		WWWForm Form=HTTPSend.DataForm(dic);
 		Debug.Log("上传服务器："+NGUIJson.jsonEncode(dic));
 
-		Instance.Send("http://203.0.113.10/Game/DataSaveAll/",HTTPSend.DataForm(dic));
+		Instance.Send(NetConfig.DATASAVEALL,HTTPSend.DataForm(dic));
 
 	}
 

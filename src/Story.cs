@@ -1,0 +1,6 @@
+//一个故事的进度
+public class Story {
+	public int pass;
+	public int failCount;
+	public int complete;
+}
