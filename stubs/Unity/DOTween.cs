@@ -9,7 +9,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public enum LoopType { Restart, Yoyo }
+	public enum LoopType { Yoyo }
 	public enum Ease { Linear }
 
 	public class Tweener

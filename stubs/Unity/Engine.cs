@@ -26,9 +26,7 @@ namespace UnityEngine
 		// A deep copy: the object, its children and their components, as Unity's Instantiate makes.
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			GameObject copy = Engine.Copy(source, null);
-			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+			return (T)(Object)Engine.Copy((GameObject)(Object)original, null);
 		}
 	}
 
