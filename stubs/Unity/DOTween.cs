@@ -16,7 +16,6 @@ namespace DG.Tweening
 	{
 		private static readonly List<Tweener> running = new List<Tweener>();
 		internal readonly object target;
-		private readonly Func<Vector3> getter;
 		private readonly Action<Vector3> setter;
 		private readonly Vector3 start;
 		private Vector3 end;
@@ -26,7 +25,6 @@ namespace DG.Tweening
 		internal Tweener(object target, Func<Vector3> getter, Action<Vector3> setter, Vector3 end)
 		{
 			this.target = target;
-			this.getter = getter;
 			this.setter = setter;
 			this.end = end;
 			start = getter();

@@ -194,8 +194,8 @@ namespace UnityEngine
 				copy.components.Add(each);
 			}
 			foreach (Transform child in source.transform) Copy(child.gameObject, copy.transform);
-			foreach (Component c in copy.components.Skip(1).ToList())
-				if (copy.activeInHierarchy) Awaken(c);
+			if (copy.activeInHierarchy)
+				foreach (Component c in copy.components.Skip(1).ToList()) Awaken(c);
 			return copy;
 		}
 	}
