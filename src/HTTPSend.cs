@@ -64,7 +64,7 @@ public static class HTTPSend
         }
 		int phyAdd = 0;
 		data["isSign"] = 1;
-		int propID = UnityEngine.Random.Range(0,7);
+		int propID = UnityEngine.Random.Range(0,8);
 		switch(propID)
 		{
 		case 0:
@@ -300,8 +300,11 @@ public static class HTTPSend
 		Hashtable table = (Hashtable)NGUIJson.jsonDecode(str);
 		Hashtable data = (Hashtable)table["data"];
 
-		data["gold"] = int.Parse(data["gold"].ToString()) - 5;
-		data["result"] = int.Parse(data["gold"].ToString()) >= 0 ? "success" : "error";		
+		data["result"] = int.Parse(data["gold"].ToString()) >= 5 ? "success" : "error";		
+		if (data["result"].Equals("success"))
+		{
+			data["gold"] = int.Parse(data["gold"].ToString()) - 5;
+		}
 		table["data"] = data;
         string data_str = NGUIJson.jsonEncode(table);
         ES2.Save(data_str, DataBase.dynamicPath + "/" + "DataStr.txt");
@@ -317,8 +320,11 @@ public static class HTTPSend
 		Hashtable table = (Hashtable)NGUIJson.jsonDecode(str);
 		Hashtable data = (Hashtable)table["data"];
 		
-		data["gold"] = int.Parse(data["gold"].ToString()) - 5;
-		data["result"] = int.Parse(data["gold"].ToString()) >= 0 ? "success" : "error";		
+		data["result"] = int.Parse(data["gold"].ToString()) >= 5 ? "success" : "error";		
+		if (data["result"].Equals("success"))
+		{
+			data["gold"] = int.Parse(data["gold"].ToString()) - 5;
+		}
 		table["data"] = data;
         string data_str = NGUIJson.jsonEncode(table);
         ES2.Save(data_str, DataBase.dynamicPath + "/" + "DataStr.txt");
@@ -395,6 +401,14 @@ public static class HTTPSend
 			sentTable["charm"] = data["charm"];
 			sentTable["maxChicken"] = data["maxChicken"];
 			sentTable["plotCool"] = data["plotCool"];
+			callBack(sentTable);
+		}
+		else
+		{
+			Hashtable sentTable = BaseTable();
+			sentTable["propID"] = propID;
+			sentTable["gold"] = data["gold"];
+			sentTable["result"] = data["result"];
 			callBack(sentTable);
 		}
 	}

@@ -33,7 +33,7 @@ public class MsgSend : MonoBehaviour
 		curCallBack=callBack;
 		curForm=form;
 		curUrl=url;
-		StartCoroutine(IESend());
+		StartCoroutine(IESend(url,form,callBack));
 	}
 
 	//send data
@@ -62,7 +62,7 @@ public class MsgSend : MonoBehaviour
 
 
 	//IEnumerator send 
-	IEnumerator  IESend() 
+	IEnumerator  IESend(string url, WWWForm form, CallBack callBack) 
 	{
 		//离线生成ID
 		if(HTTPSend.IsLogin==false&&PlayerInfo.ID=="-1"&&PlayerInfo.newPlay==1)
@@ -81,17 +81,18 @@ public class MsgSend : MonoBehaviour
 				PlayerPrefs.SetString("ID",id);
 				Debug.Log("离线生成ID："+id);
 			}
+			PlayerID.Dispose();
 		}
 		
 		//本地保存大于要发出的
-		if(ES2.Exists(DataBase.dynamicPath+"DataStr.txt")&&curCallBack!=new CallBack(AndroidLogic.Instance.Result))
+		if(ES2.Exists(DataBase.dynamicPath+"DataStr.txt")&&callBack!=new CallBack(AndroidLogic.Instance.Result))
 		{	
 			SynchronizeAll();
 		}
 
 
 		ViewMsg.NetBoxEnable(true);
-		WWW respond= new WWW(curUrl, curForm);
+		WWW respond= new WWW(url, form);
 		yield return respond;
 		ViewMsg.NetBoxEnable(false);
 
@@ -104,7 +105,7 @@ public class MsgSend : MonoBehaviour
 			
 			if(IsNetErr)
 			{
-				NoConnect();
+				NoConnect(callBack);
 			}else{
 				ViewMsg.NetError("保持网络通畅哦！",new EventDelegate.Callback(ReConnect));
 			}
@@ -116,7 +117,7 @@ public class MsgSend : MonoBehaviour
 			ViewMsg.NetBoxEnable(true);
 
 			WWW ES2SaveData;
-			if(curCallBack==new CallBack(MainControl.LoginSuccess))
+			if(callBack==new CallBack(MainControl.LoginSuccess))
 			{
 				ES2SaveData=respond;
 			}else
@@ -128,8 +129,12 @@ public class MsgSend : MonoBehaviour
 			Debug.Log("同步服务器数据："+ES2SaveData.text.Trim());
 			ViewMsg.NetBoxEnable(false);
 			
-			ES2.Save(ES2SaveData.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
-			DataParse(respond.text.Trim());
+			if(ES2SaveData.error==null&&((Hashtable)NGUIJson.jsonDecode(ES2SaveData.text.Trim()))["status"].ToString().Equals("success"))
+			{
+				ES2.Save(ES2SaveData.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
+			}
+			DataParse(respond.text.Trim(),callBack);
+			if(ES2SaveData!=respond) ES2SaveData.Dispose();
 		}
 		
 		respond.Dispose();
@@ -158,7 +163,7 @@ public class MsgSend : MonoBehaviour
 
 	}
 
-	private void DataParse(string dataStr)
+	private void DataParse(string dataStr, CallBack callBack)
 	{
 		Debug.Log("respond:"+dataStr);
 		
@@ -173,16 +178,16 @@ public class MsgSend : MonoBehaviour
 			Hashtable dataBody=(Hashtable)JsonStr["data"];
 
 			//Back to function
-			if(curCallBack!=null) curCallBack(dataBody); 
+			if(callBack!=null) callBack(dataBody); 
 		}
 	}
 
 	public void ReConnect()
 	{
-		StartCoroutine(IESend());
+		StartCoroutine(IESend(curUrl,curForm,curCallBack));
 	}
 
-	public void NoConnect()
+	public void NoConnect(CallBack callBack)
 	{
 		Debug.Log ("not connect");
 		if(IsNetErr==false)
@@ -198,7 +203,7 @@ public class MsgSend : MonoBehaviour
 			{
 				TextAsset Newfiles = Resources.Load<TextAsset>("GameFiles/DataStr");
 				ES2.Save(Newfiles.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
-				DataParse(Newfiles.text.Trim());
+				DataParse(Newfiles.text.Trim(),callBack);
 				HTTPSend.NewPlayer=false;
 				PlayerPrefs.SetString("ID","-1");
 				PlayerPrefs.SetInt("NewPlay",1);
@@ -206,13 +211,13 @@ public class MsgSend : MonoBehaviour
 			}
 			
 			//断网有无本地数据
-			if(!ES2.Exists(DataBase.dynamicPath+"DataStr.txt"))
+			else if(!ES2.Exists(DataBase.dynamicPath+"DataStr.txt"))
 			{	
 				if(PlayerInfo.ID=="-1")
 				{	//第一次离线登陆
 					TextAsset files = Resources.Load<TextAsset>("Files/DataStr");
 					ES2.Save(files.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
-					DataParse(files.text.Trim());
+					DataParse(files.text.Trim(),callBack);
 				}else
 				{	//之前没有通信成功过
 					Debug.Log ("ID:"+PlayerInfo.ID);
@@ -221,7 +226,7 @@ public class MsgSend : MonoBehaviour
 			}else
 			{	//除第一次离线登陆外的所有离线状态
 				string datastr=ES2.Load<string>(DataBase.dynamicPath+"/DataStr.txt");
-				DataParse(datastr);
+				DataParse(datastr,callBack);
 			}
 		}
 	}	
@@ -232,7 +237,6 @@ public class MsgSend : MonoBehaviour
 		ViewMsg.NetBoxEnable (true);
 		Debug.Log("离线玩过，上线服务器自动获得ID");
 		StartCoroutine(IENewPlayerFastLogin());
-		ViewMsg.NetBoxEnable (false);
 	}
 
 	IEnumerator IENewPlayerFastLogin()
@@ -254,5 +258,6 @@ public class MsgSend : MonoBehaviour
 			
 			HTTPSend.FastLogin (new CallBack(MainControl.LoginSuccess));
 		}
+		PlayerID.Dispose();
 	}
 }

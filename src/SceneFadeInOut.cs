@@ -59,7 +59,7 @@ public class SceneFadeInOut : MonoBehaviour {
 		FadeToBlack();
 		if(fadeTexture.color.a >= 0.95f) {
 			fadeTexture.color = Color.black;
-			fadeTexture.enabled=false;
+			fadeTexture.enabled=true;
 			fadeOut=false;
 		}
 	}

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +28,7 @@ public class LoginJobs : GameTest
 	public void FirstLoginOfflineThenOnlineUploadsTheOfflinePlay()
 	{
 		Offline();
-		AndroidLogic.Instance.Login();
+		Assert.Single(Regex.Matches(Output(AndroidLogic.Instance.Login), "respond:"));
 		Assert.Equal("-1", PlayerPrefs.GetString("ID"));
 		Assert.Equal(1, PlayerPrefs.GetInt("NewPlay"));
 		Assert.Equal(100, SavedInt("gold"));
@@ -74,6 +75,7 @@ public class LoginJobs : GameTest
 		Assert.True(Shown("MsgBox"));
 		Assert.Equal("用户不存在：999", Label("MsgBox/Label"));
 		Assert.Equal(id, PlayerInfo.ID);
+		Assert.Equal(77, SavedInt("gold"));
 	}
 
 	[Fact]

@@ -10,7 +10,7 @@ public class SavedDataJobs : GameTest
 	[Fact]
 	public void SignGivesThePrizeOfTheDrawnProp()
 	{
-		int[] goldPrize = { 30, 0, 10, 0, 20, 0, 10 };
+		int[] goldPrize = { 30, 0, 10, 0, 20, 0, 10, 0 };
 		for (int i = 0; i < 30; i++)
 		{
 			int gold = SavedInt("gold"), charm = SavedInt("charm");
@@ -18,7 +18,7 @@ public class SavedDataJobs : GameTest
 			HTTPSend.Sign(table => answer = table);
 			int propID = (int)answer["propID"];
 			Assert.Equal(gold + goldPrize[propID], SavedInt("gold"));
-			Assert.Equal(charm + (propID == 3 ? 10 : 0), SavedInt("charm"));
+			Assert.Equal(charm + (propID == 3 ? 10 : propID == 7 ? 20 : 0), SavedInt("charm"));
 			Assert.Equal(propID == 1 || propID == 5 ? 5 : 0, answer["phyAdd"]);
 			Assert.Equal(SavedInt("gold"), Convert.ToInt32(answer["gold"]));
 			Assert.Equal(1, SavedInt("isSign"));
@@ -84,6 +84,10 @@ public class SavedDataJobs : GameTest
 		Save("gold", 3);
 		HTTPSend.PlotCool(table => answer = table);
 		Assert.Equal("error", answer["result"]);
+		Assert.Equal(3, SavedInt("gold"));
+		HTTPSend.GirlFullPhy(table => answer = table);
+		Assert.Equal("error", answer["result"]);
+		Assert.Equal(3, SavedInt("gold"));
 	}
 
 	[Fact]
@@ -96,9 +100,8 @@ public class SavedDataJobs : GameTest
 		Assert.Equal(50, SavedInt("charm"));
 		Assert.Equal("50", Record()["gold"].ToString());
 
-		answer = null;
 		HTTPSend.BuyProp("1", table => answer = table);
-		Assert.Null(answer);
+		Assert.Equal("error", answer["result"]);
 		Assert.Equal(50, SavedInt("gold"));
 		Assert.Equal(0, SavedInt("maxChicken"));
 	}
