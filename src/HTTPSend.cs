@@ -141,7 +141,7 @@ public static class HTTPSend
 			data["plotStr"] = PlotManage.Instance.GetPlotStr();
 			table["data"] = data;
             string data_str = NGUIJson.jsonEncode(table);
-            Debug.Log("data2" + data_str.ToString());
+            Debug.Log("data2" + data_str);
             ES2.Save(data_str, DataBase.dynamicPath + "/" + "DataStr.txt");
 		}
 		else
@@ -204,7 +204,7 @@ public static class HTTPSend
 		
 		table["data"] = data;
         string data_str = NGUIJson.jsonEncode(table);
-        Debug.Log("data" + data_str.ToString());
+        Debug.Log("data" + data_str);
         ES2.Save(data_str, DataBase.dynamicPath + "/" + "DataStr.txt");
 		MsgSend.Instance.SynchronizeAll();
 		callBack(data);
@@ -237,16 +237,16 @@ public static class HTTPSend
 
 		Hashtable achv = (Hashtable)NGUIJson.jsonDecode(data["achvStr"].ToString());
 
-		int str_i = achvID / 100;
-		if (str_i == 1)
+		int kind = achvID / 100;
+		if (kind == 1)
 		{
 			data["gold"] = int.Parse(data["gold"].ToString()) + 5;
 		}
-		else if (str_i == 2)
+		else if (kind == 2)
 		{
 			data["gold"] = int.Parse(data["gold"].ToString()) + 5;
 		}
-		else if (str_i == 3)
+		else if (kind == 3)
 		{
 			data["gold"] = int.Parse(data["gold"].ToString()) + 10;
 		}
@@ -262,7 +262,7 @@ public static class HTTPSend
 		Hashtable sentTable = BaseTable();
 		sentTable["achvID"] = achvID;
 		sentTable["gold"] = data["gold"];
-		sentTable["str"] = str_i;
+		sentTable["str"] = kind;
 		callBack(sentTable);
 	}
 	#endregion
@@ -340,54 +340,54 @@ public static class HTTPSend
 		Hashtable table = (Hashtable)NGUIJson.jsonDecode(str);
 		Hashtable data = (Hashtable)table["data"];
 
-		int ownGold = 0;
-		switch(int.Parse(propID.ToString()))
+		int price = 0;
+		switch(int.Parse(propID))
 		{
 		case 0:
 		{
-			ownGold = 20;
+			price = 20;
 		}
 		break;
 		case 1:
 		{
-			ownGold = 60;
+			price = 60;
 			data["maxChicken"] = "1";
 		}
 		break;
 		case 2:
 		{
-			ownGold = 120;
+			price = 120;
 			data["plotCool"] = "1";
 		}
 		break;
 		case 3:
 		{
-			ownGold = 50;
+			price = 50;
 			data["charm"] = int.Parse(data["charm"].ToString()) + 50;
 		}
 		break;
 		case 4:
 		{
-			ownGold = 150;
+			price = 150;
 			data["charm"] = int.Parse(data["charm"].ToString()) + 170;
 		}
 		break;
 		case 5:
 		{
-			ownGold = 300;
+			price = 300;
 			data["charm"] = int.Parse(data["charm"].ToString()) + 350;
 		}
 		break;
 		default:
 		{
-			ownGold = 300;
+			price = 300;
 		}
 		break;
 		}
 		data["result"] = "error";
-		if(int.Parse(data["gold"].ToString()) - ownGold >= 0)
+		if(int.Parse(data["gold"].ToString()) - price >= 0)
 		{
-			data["gold"] = int.Parse(data["gold"].ToString()) - ownGold;
+			data["gold"] = int.Parse(data["gold"].ToString()) - price;
 			data["result"] = "success";
 			table["data"] = data;
             string data_str = NGUIJson.jsonEncode(table);
