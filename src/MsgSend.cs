@@ -69,19 +69,19 @@ public class MsgSend : MonoBehaviour
 		{
 			Debug.Log ("进入生成离线ID");
 			ViewMsg.NetBoxEnable(true);
-			WWW PlayerID = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
-			yield return PlayerID;
+			WWW idRespond = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+			yield return idRespond;
 			ViewMsg.NetBoxEnable(false);
-			if(PlayerID.error==null)
+			if(idRespond.error==null)
 			{
-				Hashtable JsonStr=(Hashtable)NGUIJson.jsonDecode(PlayerID.text.Trim());
-				Hashtable dataBody=(Hashtable)JsonStr["data"];
+				Hashtable json=(Hashtable)NGUIJson.jsonDecode(idRespond.text.Trim());
+				Hashtable dataBody=(Hashtable)json["data"];
 				string id=dataBody["id"].ToString();
 				
 				PlayerPrefs.SetString("ID",id);
 				Debug.Log("离线生成ID："+id);
 			}
-			PlayerID.Dispose();
+			idRespond.Dispose();
 		}
 		
 		//本地保存大于要发出的
@@ -116,25 +116,25 @@ public class MsgSend : MonoBehaviour
 
 			ViewMsg.NetBoxEnable(true);
 
-			WWW ES2SaveData;
+			WWW saveRespond;
 			if(callBack==new CallBack(MainControl.LoginSuccess))
 			{
-				ES2SaveData=respond;
+				saveRespond=respond;
 			}else
 			{	
-				ES2SaveData=new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+				saveRespond=new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
 			}
-			yield return ES2SaveData;
+			yield return saveRespond;
 
-			Debug.Log("同步服务器数据："+ES2SaveData.text.Trim());
+			Debug.Log("同步服务器数据："+saveRespond.text.Trim());
 			ViewMsg.NetBoxEnable(false);
 			
-			if(ES2SaveData.error==null&&((Hashtable)NGUIJson.jsonDecode(ES2SaveData.text.Trim()))["status"].ToString().Equals("success"))
+			if(saveRespond.error==null&&((Hashtable)NGUIJson.jsonDecode(saveRespond.text.Trim()))["status"].ToString().Equals("success"))
 			{
-				ES2.Save(ES2SaveData.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
+				ES2.Save(saveRespond.text.Trim(),DataBase.dynamicPath+"/DataStr.txt");
 			}
 			DataParse(respond.text.Trim(),callBack);
-			if(ES2SaveData!=respond) ES2SaveData.Dispose();
+			if(saveRespond!=respond) saveRespond.Dispose();
 		}
 		
 		respond.Dispose();
@@ -145,18 +145,17 @@ public class MsgSend : MonoBehaviour
 	{
 		//上次没有数据保存了
 		string  fulldata=ES2.Load<string>(DataBase.dynamicPath+"/DataStr.txt");
-		Hashtable Json=(Hashtable)NGUIJson.jsonDecode(fulldata);
-		Hashtable js=(Hashtable)Json["data"];
+		Hashtable json=(Hashtable)NGUIJson.jsonDecode(fulldata);
+		Hashtable data=(Hashtable)json["data"];
 
 		Hashtable dic=HTTPSend.BaseTable();
-		dic["girlStr"]=js["girlStr"];
-		dic["plotStr"]=js["plotStr"];
-		dic["achvStr"]=js["achvStr"];
-		dic ["charm"] = js ["charm"];
-		dic ["gold"] = js ["gold"];
-		dic ["isSign"] = js ["isSign"];
+		dic["girlStr"]=data["girlStr"];
+		dic["plotStr"]=data["plotStr"];
+		dic["achvStr"]=data["achvStr"];
+		dic ["charm"] = data ["charm"];
+		dic ["gold"] = data ["gold"];
+		dic ["isSign"] = data ["isSign"];
 
-		WWWForm Form=HTTPSend.DataForm(dic);
 		Debug.Log("上传服务器："+NGUIJson.jsonEncode(dic));
 
 		Instance.Send(NetConfig.DATASAVEALL,HTTPSend.DataForm(dic));
@@ -167,15 +166,15 @@ public class MsgSend : MonoBehaviour
 	{
 		Debug.Log("respond:"+dataStr);
 		
-		Hashtable JsonStr=(Hashtable)NGUIJson.jsonDecode(dataStr);
-		string status=JsonStr["status"].ToString();
-		string message=JsonStr["message"].ToString ();
+		Hashtable json=(Hashtable)NGUIJson.jsonDecode(dataStr);
+		string status=json["status"].ToString();
+		string message=json["message"].ToString ();
 		if(status.Equals("error"))
 		{
 			ViewMsg.SimpleOpen(message);
 		}else
 		{
-			Hashtable dataBody=(Hashtable)JsonStr["data"];
+			Hashtable dataBody=(Hashtable)json["data"];
 
 			//Back to function
 			if(callBack!=null) callBack(dataBody); 
@@ -190,10 +189,7 @@ public class MsgSend : MonoBehaviour
 	public void NoConnect(CallBack callBack)
 	{
 		Debug.Log ("not connect");
-		if(IsNetErr==false)
-		{
-			IsNetErr=true;
-		}
+		IsNetErr=true;
 
 		//没有得到服务器数据加载本地数据
 		if(HTTPSend.IsLogin)
@@ -242,22 +238,22 @@ public class MsgSend : MonoBehaviour
 	IEnumerator IENewPlayerFastLogin()
 	{
 		ViewMsg.NetBoxEnable (true);
-		WWW PlayerID = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
-		yield return PlayerID;
-		Debug.Log("playerID:"+PlayerID.text.Trim());
+		WWW idRespond = new WWW(NetConfig.USRINFO, HTTPSend.DataForm(HTTPSend.BaseTable()));
+		yield return idRespond;
+		Debug.Log("playerID:"+idRespond.text.Trim());
 		ViewMsg.NetBoxEnable (false);
-		if(PlayerID.error==null)
+		if(idRespond.error==null)
 		{
-			Hashtable PJsonStr=(Hashtable)NGUIJson.jsonDecode(PlayerID.text.Trim());
-			Hashtable PdataBody=(Hashtable)PJsonStr["data"];
+			Hashtable json=(Hashtable)NGUIJson.jsonDecode(idRespond.text.Trim());
+			Hashtable dataBody=(Hashtable)json["data"];
 			
-			string id=PdataBody["userID"].ToString();
+			string id=dataBody["userID"].ToString();
 			
 			PlayerInfo.SetID(id);
 			Debug.Log("id:"+PlayerInfo.ID+"    "+id);
 			
 			HTTPSend.FastLogin (new CallBack(MainControl.LoginSuccess));
 		}
-		PlayerID.Dispose();
+		idRespond.Dispose();
 	}
 }
