@@ -39,7 +39,7 @@ public class AndroidLogic : MonoBehaviour
 	public void Login() {
 		if(ForceLogin)
 			HTTPSend.ForceLogin(MainControl.LoginSuccess,UserID);
-		else if(Channel.CurChannel == global::Channel.ChannelCode.GENERAL || Channel.CurChannel == global::Channel.ChannelCode.IOS || Channel.CurChannel == global::Channel.ChannelCode.WO || Channel.CurChannel == global::Channel.ChannelCode.MIGU || Channel.CurChannel == global::Channel.ChannelCode.AiGame)
+		else if(Channel.CurChannel == Channel.ChannelCode.GENERAL || Channel.CurChannel == Channel.ChannelCode.IOS || Channel.CurChannel == Channel.ChannelCode.WO || Channel.CurChannel == Channel.ChannelCode.MIGU || Channel.CurChannel == Channel.ChannelCode.AiGame)
 			HTTPSend.FastLogin(MainControl.LoginSuccess);
 		else 
 			SdkLogin();
@@ -71,12 +71,10 @@ public class AndroidLogic : MonoBehaviour
 	// id 0 -> 2
 	public void BuyGold(int id) {
 		curProductID = 1000 + id + 1;	
-		string body = GetPayBody(curProductID);
-		Pay(body);
+		Pay(GetPayBody(curProductID));
 	}
 	private string GetPayBody(int id) {
 		Product pro = ProductDic[id];
-		string msg = string.Empty;
 		Hashtable table = new Hashtable();
 		table["id"] = PlayerInfo.ID;
 		table["deviceID"] = PlayerInfo.DeviceID;
@@ -84,8 +82,7 @@ public class AndroidLogic : MonoBehaviour
 		table["payCode"] = pro.payCode;
 		table["productName"] = pro.name;
 		table["productPrice"] = pro.price;	
-		msg = NGUIJson.jsonEncode(table);
-		return msg;
+		return NGUIJson.jsonEncode(table);
 	}
 	private void Pay(string body) {
 		ViewMsg.NetBoxShowTime();
@@ -124,8 +121,8 @@ public class AndroidLogic : MonoBehaviour
 	public void Result(Hashtable table)
 	{
 		int gold = int.Parse(table["gold"].ToString());
-		bool maxChicken = table["maxChicken"].ToString().Equals("1") ? true : false;
-		bool plotCool = table["plotCool"].ToString().Equals("1") ? true : false;
+		bool maxChicken = table["maxChicken"].ToString().Equals("1");
+		bool plotCool = table["plotCool"].ToString().Equals("1");
 		int charm = int.Parse(table["charm"].ToString());
 		if(gold > PlayerInfo.Gold)
 		{
