@@ -6,7 +6,7 @@ using DG.Tweening;
 public class ViewBall  {
 
 	public static string[] price={"1","1","2","3","5"};
-	public static Vector3[] vector=new Vector3[5];
+	public static Vector3[] boxPositions=new Vector3[5];
 	private static bool isInit;
 	
 	private static GameObject Panel;
@@ -16,7 +16,7 @@ public class ViewBall  {
 	private static GameObject Line;	
 	private static GameObject ball;
 	private static Transform boxes;
-	private static Transform obses;
+	private static Transform obstacles;
 
 	private static GameObject prop;
 
@@ -51,7 +51,7 @@ public class ViewBall  {
 			EventDelegate.Set(Btn.onClick,ClickStart);
 
 			boxes=Panel.transform.Find("boxes");
-			obses=Panel.transform.Find("obses");
+			obstacles=Panel.transform.Find("obses");
 
 			prop=Panel.transform.Find("prop").gameObject;
 			lastNumLabel=Panel.transform.Find("Top/Num").GetComponent<UILabel>();
@@ -98,7 +98,7 @@ public class ViewBall  {
 			int num=90*i;
 			curItem.transform.localPosition=new Vector3(offX+num,offY);
 
-			vector[i]=curItem.transform.localPosition;
+			boxPositions[i]=curItem.transform.localPosition;
 			
 			curItem.transform.Find("price").GetComponent<UILabel>().text=price[i];
 
@@ -109,20 +109,18 @@ public class ViewBall  {
 	public static void Change()
 	{
 		Hashtable map=new Hashtable();
-		System.Random ra = new System.Random();
+		System.Random random = new System.Random();
 
 		int count=5;
 
 		Btn.gameObject.SetActive(true);
-		int j=0;
 		while (map.Count < count) {//换位置的时候不会切换给更多的箱子
-			int k = ra.Next(5);
+			int k = random.Next(5);
 			if (!map.ContainsValue(k)) {
 				map.Add(k,k); 
-				boxes.Find("box_"+(map.Count-1).ToString()).transform.DOPunchPosition(vector[k],1f,10,1f,false);
-				boxes.Find("box_"+(map.Count-1).ToString()).transform.DOLocalMove(vector[k],1f,false);
+				boxes.Find("box_"+(map.Count-1)).DOPunchPosition(boxPositions[k],1f,10,1f,false);
+				boxes.Find("box_"+(map.Count-1)).DOLocalMove(boxPositions[k],1f,false);
 			}
-			j++;
 		}
 	}
 

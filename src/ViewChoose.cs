@@ -62,7 +62,6 @@ public class ViewChoose  {
 			
 			BtnObject data=PlotData.GetBtn(select.btns[i]);		//getbtn by btnid
 			int textId=data.textId;	//get text by  textid
-			int eventid=data.eventId;
 			
 			btns[i].Find("Label").GetComponent<UILabel>().text=PlotData.GetText(textId);
 			
@@ -75,7 +74,7 @@ public class ViewChoose  {
 			Transform btn=(Transform)TurnList[Random.Range(0,TurnList.Count)];
 
 			btn.gameObject.SetActive(true);
-			btn.localPosition=new Vector3(0,(float)posY[i]);
+			btn.localPosition=new Vector3(0,posY[i]);
 			
 			btn.DOScale(Vector3.zero,0.3f).From().SetDelay(i*0.2f);
 

@@ -51,7 +51,7 @@ public class ScreenJobs : GameTest
 		Assert.Equal("1 1 2 3 5", string.Join(" ", boxes.Select(box => box.Find("price").GetComponent<UILabel>().text)));
 		Assert.Equal("10", Label("BallPanel/Top/Num"));
 		Engine.Frame();
-		Assert.Equal(ViewBall.vector.Select(v => v.x).OrderBy(x => x), boxes.Select(box => box.localPosition.x).OrderBy(x => x));
+		Assert.Equal(ViewBall.boxPositions.Select(v => v.x).OrderBy(x => x), boxes.Select(box => box.localPosition.x).OrderBy(x => x));
 
 		GameScene.Click("BallPanel/Btn");
 		Assert.Equal(0.3f, Find("BallPanel/ball").GetComponent<Rigidbody2D>().gravityScale);
