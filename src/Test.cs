@@ -3,12 +3,12 @@ using System.Collections;
 using DG.Tweening;
 
 public class Test : MonoBehaviour {
-	int offest=0;
+	int offset=0;
 	public GameObject Item;
 	public GameObject Parent;
 	public UIPanel panel;
 
-	MainControl ss;
+	MainControl mainControl;
 	int startPosY=35;
 	int curPosY=35;
 
@@ -37,9 +37,9 @@ public class Test : MonoBehaviour {
 		go.transform.localPosition=new Vector3(0,curPosY+height);
 
 		go.SetActive(true);
-		panel.transform.localPosition=new Vector3(0,-240-offest);
-		panel.clipOffset=new Vector2(0,offest);
-		offest+=height;
+		panel.transform.localPosition=new Vector3(0,-240-offset);
+		panel.clipOffset=new Vector2(0,offset);
+		offset+=height;
 		curPosY+=height;
 	}
 
@@ -48,14 +48,13 @@ public class Test : MonoBehaviour {
 		TextAsset files = Resources.Load<TextAsset>("ButtonList");
 		ArrayList list=(ArrayList)NGUIJson.jsonDecode(files.text) ;
 		
-		string[] table=new string[list.Count];
+		string[] eventIds=new string[list.Count];
 		for (int i=0;i<list.Count;i++) {
-			Hashtable dic=(Hashtable)(list[i]);
-			string str=dic["eventId"].ToString();
-			table[i]=str;
+			Hashtable dic=(Hashtable)list[i];
+			eventIds[i]=dic["eventId"].ToString();
 		}
-		System.IO.File.WriteAllLines (DataBase.dynamicPath+ "tmp.txt", table);
-		Debug.Log ("exprot ok");
+		System.IO.File.WriteAllLines (DataBase.dynamicPath+ "tmp.txt", eventIds);
+		Debug.Log ("export ok");
 	}
 
 }
