@@ -45,7 +45,7 @@ public class AchvManage {
 			Story story=PlotManage.GetStory(achv.id%100);
 			int kind=achv.id/100;
 			bool reached=(kind==1&&story.pass>0)||(kind==2&&story.failCount>=3)||(kind==3&&story.complete>=100);
-			achv.state=got.ContainsKey(achv.id.ToString())?AchvStatus.COMPLETED:(reached?AchvStatus.WAITFORRECOVERY:AchvStatus.COMPLETEDYET);
+			achv.state=got.ContainsKey(achv.id.ToString())?AchvStatus.COMPLETED:(reached?AchvStatus.UNCLAIMED:AchvStatus.INCOMPLETE);
 		}
 	}
 

@@ -1,5 +1,5 @@
 public enum AchvStatus {
-	COMPLETEDYET,		//未达成
-	WAITFORRECOVERY,	//达成未领取
+	INCOMPLETE,		//未达成
+	UNCLAIMED,		//达成未领取
 	COMPLETED			//已领取
 }

@@ -59,7 +59,7 @@ public class ViewAchv  {
 			{
 				child.transform.Find("Complete").gameObject.SetActive(true);
 
-			}else if(achv.state==AchvStatus.COMPLETEDYET)	//未完成，继续X/X
+			}else if(achv.state==AchvStatus.INCOMPLETE)	//未完成，继续X/X
 			{
 				//找出对应值assign给它
 				int idnum=achv.id%100;
@@ -78,7 +78,7 @@ public class ViewAchv  {
 					child.transform.Find("Value").GetComponent<UILabel>().text=story.complete+"/100";
 				}
 
-			}else if(achv.state==AchvStatus.WAITFORRECOVERY)	//达成了但是没有领取 green button 领取
+			}else if(achv.state==AchvStatus.UNCLAIMED)	//达成了但是没有领取 green button 领取
 			{
 				child.transform.Find("Get").gameObject.SetActive(true);
 			}
