@@ -40,6 +40,6 @@ public class NetConfig {
 	/////   WoPlayStore  //////
 	public static readonly string WOPay =HTTPSERVER + "/ThirdParty/WO/pay_callback.php";
 
-	/////   AiGmae  //////
+	/////   AiGame  //////
 	public static readonly string AiGamePay =HTTPSERVER + "/ThirdParty/AiGame/pay_callback.php";
 }
